@@ -129,4 +129,14 @@ namespace DTMAwareness
         }
 
     }
+
+    /// <summary>
+    /// States of DTMEngine; a campaign is shown only in READY.
+    /// </summary>
+    internal enum ENGINE_STATE
+    {
+        OFF,
+        NOT_READY,
+        READY
+    }
 }
