@@ -82,7 +82,7 @@ namespace DTMAwareness.Tests
                 + "<learnMore>1/1/2026</learnMore></window></windowList></DTMPref>");
             _dtm.UpdateDoNotShow(7, 9);
 
-            DTMInterface.Instance.InitDTM();
+            _dtm.InitDTM();
             _dtm.AddLookUp(7, 8, "http://campaign");
             _dtm.AddLookUp(7, 9, "http://campaign");
             _dtm.AddLookUp(7, 10, "http://campaign");
