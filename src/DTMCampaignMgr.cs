@@ -194,13 +194,16 @@ namespace DTMAwareness
                 req.ContentType = "application/xml";
                 req.Accept = "application/xml";
 
-                Stream poststream = req.GetRequestStream();
-                StreamWriter streamWriter = new StreamWriter(poststream);
-
-                // Produces a Facts root with one Fact element per entry, as the attributes on
-                // DTMFactPostRequest declare.
-                var pS = new XmlSerializer(typeof(DTMFactPostRequest.Serializer.DTMFactPostRequest));
-                pS.Serialize(streamWriter, FactsToBeSent);
+                using (Stream poststream = req.GetRequestStream())
+                {
+                    using (StreamWriter streamWriter = new StreamWriter(poststream))
+                    {
+                        // Produces a Facts root with one Fact element per entry, as the attributes on
+                        // DTMFactPostRequest declare.
+                        var pS = new XmlSerializer(typeof(DTMFactPostRequest.Serializer.DTMFactPostRequest));
+                        pS.Serialize(streamWriter, FactsToBeSent);
+                    }
+                }
 
 
              

@@ -103,9 +103,11 @@ namespace DTMAwareness
         // Called to setup the look up table for url for a particular window and particualr action
         public void AddLookUp(long lWindowId, long lActionId, string strUrl)
         {
-            if (_facade != null)
+            // Read once: DestroyDTM may clear _facade while a campaign fetch is adding lookups.
+            DTMFacade facade = _facade;
+            if (facade != null)
             {
-                _facade.AddLookUp(lWindowId, lActionId, strUrl); 
+                facade.AddLookUp(lWindowId, lActionId, strUrl); 
             }
         }
 
