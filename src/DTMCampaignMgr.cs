@@ -63,7 +63,6 @@ namespace DTMAwareness
 
             try
             {
-                serverName = string.Empty;
                 serverName = FeaturesBridgeProxy.GetOCDableDTMServerConfiguration();
 
                 var serverInfolist = serverName.Split(',').ToList();
@@ -117,7 +116,6 @@ namespace DTMAwareness
         // Methods
         private DTMFactPostRequest.Serializer.DTMFactPostRequest fetchFacts()
         {
-            var FactsToBeSent = new DTMFactPostRequest.Serializer.DTMFactPostRequest();
             try
             {
                 var url = server + factApi;
@@ -141,8 +139,7 @@ namespace DTMAwareness
                         factsList = (DTMAwareness.DTMFacts.Serializer.Response)lPRs.Deserialize(responseStream);
                         if (factsList != null)
                         {
-                            FactsToBeSent = CreateFactsToBeSent(factsList);
-                            return FactsToBeSent;
+                            return CreateFactsToBeSent(factsList);
                         }
                     }
                 }
@@ -169,9 +166,7 @@ namespace DTMAwareness
             {
                 factposted = new DTMAwareness.DTMFactPostRequest.Serializer.Facts();
                 factposted.key = fact.name;
-                var FactName = factposted.key;
-                var factvalue = FeaturesBridgeProxy.GetFactValueForDTM(FactName);
-                factposted.value = factvalue;
+                factposted.value = FeaturesBridgeProxy.GetFactValueForDTM(factposted.key);
                 FactsToBeSent.Facts.Add(factposted);
             }
             return FactsToBeSent;
@@ -287,7 +282,7 @@ namespace DTMAwareness
             {
                 foreach (var item in profileList.Data.MatchingCampaigns)
                 {
-                    var tmpMetadata = new DTMMetaData();
+                    DTMMetaData tmpMetadata;
                     XmlSerializer deserializer = new XmlSerializer(typeof(DTMMetaData));
                     // Campaign metadata arrives as Base64-encoded UTF-8 XML.
                     using (StringReader stringReader = new StringReader(Base64Decode(item.MetaData)))

@@ -15,8 +15,7 @@ namespace DTMAwareness
         /// </summary>
         public void ShowCampaign(long FormID, long ActionID)
         {
-            string url = string.Empty;
-            url = DTMInterface.Instance.LookUp(FormID, ActionID);
+            string url = DTMInterface.Instance.LookUp(FormID, ActionID);
             if (url != string.Empty)
             {
                 // set @URL.
