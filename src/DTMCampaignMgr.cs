@@ -134,8 +134,6 @@ namespace DTMAwareness
                     using (System.IO.Stream responseStream = response.GetResponseStream())
                     {
                         var lPRs = new XmlSerializer(typeof(DTMAwareness.DTMFacts.Serializer.Response));
-                        // Kept on the instance because CreateFactsToBeSent reads this property,
-                        // not its parameter.
                         factsList = (DTMAwareness.DTMFacts.Serializer.Response)lPRs.Deserialize(responseStream);
                         if (factsList != null)
                         {
@@ -162,7 +160,7 @@ namespace DTMAwareness
         {
             var FactsToBeSent = new DTMFactPostRequest.Serializer.DTMFactPostRequest();
             DTMAwareness.DTMFactPostRequest.Serializer.Facts factposted;
-            foreach (DTMAwareness.DTMFacts.Serializer.ResponseDataFact fact in factsList.Data.Facts)
+            foreach (DTMAwareness.DTMFacts.Serializer.ResponseDataFact fact in factslist.Data.Facts)
             {
                 factposted = new DTMAwareness.DTMFactPostRequest.Serializer.Facts();
                 factposted.key = fact.name;
