@@ -133,8 +133,8 @@ namespace DTMAwareness
                 {
                     using (System.IO.Stream responseStream = response.GetResponseStream())
                     {
-                        var lPRs = new XmlSerializer(typeof(DTMAwareness.DTMFacts.Serializer.Response));
-                        factsList = (DTMAwareness.DTMFacts.Serializer.Response)lPRs.Deserialize(responseStream);
+                        var factsSerializer = new XmlSerializer(typeof(DTMAwareness.DTMFacts.Serializer.Response));
+                        factsList = (DTMAwareness.DTMFacts.Serializer.Response)factsSerializer.Deserialize(responseStream);
                         if (factsList != null)
                         {
                             return CreateFactsToBeSent(factsList);
@@ -193,8 +193,8 @@ namespace DTMAwareness
                     {
                         // Produces a Facts root with one Fact element per entry, as the attributes on
                         // DTMFactPostRequest declare.
-                        var pS = new XmlSerializer(typeof(DTMFactPostRequest.Serializer.DTMFactPostRequest));
-                        pS.Serialize(streamWriter, FactsToBeSent);
+                        var postSerializer = new XmlSerializer(typeof(DTMFactPostRequest.Serializer.DTMFactPostRequest));
+                        postSerializer.Serialize(streamWriter, FactsToBeSent);
                     }
                 }
 
@@ -206,10 +206,10 @@ namespace DTMAwareness
                 {
                     using (System.IO.Stream responseStream = response.GetResponseStream())
                     {
-                        var RS = new XmlSerializer(typeof(DTMProfile.Serializer.Response));
+                        var profileSerializer = new XmlSerializer(typeof(DTMProfile.Serializer.Response));
                         // processCampaigns reads only profileList, which is fully deserialized at
                         // this point, even though the response stream is still open.
-                        profileList = (DTMAwareness.DTMProfile.Serializer.Response)RS.Deserialize(responseStream);
+                        profileList = (DTMAwareness.DTMProfile.Serializer.Response)profileSerializer.Deserialize(responseStream);
                         processCampaigns();
                     }
                 }
