@@ -31,7 +31,7 @@ namespace DTMAwareness
             _campMgr.init();
         }
 
-        // Catchy campaign call
+        // Show Campaign Call
         public void ShowCampaign(long FormID, long ActionID)
         {
             _listener.ShowCampaign(FormID, ActionID);
